@@ -1,9 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.DragDrop;
@@ -12,6 +10,9 @@ namespace SilverlightApplication1
 {
     public partial class MainPage : UserControl
     {
+        internal Canvas canvas1;
+        internal ListBox listBox1;
+
         /// <summary>
         /// Stays at its default value; drops are placed from the drag point instead.
         /// </summary>
