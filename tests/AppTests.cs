@@ -20,4 +20,19 @@ public class AppTests
         Assert.Equal("TreeView Ellipse Book Rectangle Triangle", string.Join(" ", Page.listBox1.Items.Select(item => ((ListBoxItem)item).Content)));
         Assert.Empty(Page.canvas1.Children);
     }
+
+    [Fact]
+    public void ANameDroppedOnTheCanvasPlacesItsControlThere()
+    {
+        // Ellipse, Triangle (no control has its name), then Book onto the list.
+        foreach ((int index, double x, double y) in new[] { (1, 300.0, 200.0), (4, 150, 80), (2, 50, 50) })
+        {
+            FrameworkElement item = Page.listBox1.Items[index];
+            app.Run(() => item.RaiseEvent(FrameworkElement.MouseLeftButtonDownEvent, new()));
+            app.Run(() => item.RaiseEvent(FrameworkElement.MouseLeftButtonUpEvent, new() { Position = new(x, y) }));
+        }
+
+        Assert.Equal("EllipseUserControl Ellipse 200,150 GenericUserControl TextBlock 50,30", string.Join(" ", Page.canvas1.Children.Select(child =>
+            child.GetType().Name + " " + ((UserControl)child).Content.GetType().Name + " " + child.GetValue(Canvas.LeftProperty) + "," + child.GetValue(Canvas.TopProperty))));
+    }
 }
