@@ -35,4 +35,14 @@ public class AppTests
         Assert.Equal("EllipseUserControl Ellipse 200,150 GenericUserControl TextBlock 50,30", string.Join(" ", Page.canvas1.Children.Select(child =>
             child.GetType().Name + " " + ((UserControl)child).Content.GetType().Name + " " + child.GetValue(Canvas.LeftProperty) + "," + child.GetValue(Canvas.TopProperty))));
     }
+
+    [Fact]
+    public void AnUncaughtExceptionIsReportedToThePage()
+    {
+        StringWriter page = new();
+        Console.SetError(page);
+        app.Run(() => throw new Exception("say \"no\"\r\nnow"));
+
+        Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight Application say 'no'\\nnow", page.ToString());
+    }
 }
