@@ -39,7 +39,7 @@ namespace SilverlightApplication1
             {
                 // The payload is the list item's content, set when the drag starts, so its text
                 // picks the control.
-                string userControlName = (e.Options.Payload).ToString();
+                string userControlName = e.Options.Payload.ToString();
                 UserControl userControl = GetDesiredUserControl(userControlName);
                 canvas1.Children.Add(userControl);
 
